@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class ResultsUI : MonoBehaviour {
+
+	// Use this for initialization
+	private Text m_myText;
+	void Start () {
+		m_myText = GetComponent<Text> ();
+		int winnerM1 = PlayerPrefs.GetInt (Constants.PlayerPrefs.Winner, 0);
+
+		m_myText.text = (winnerM1 == 0) ? "You lost!" : "You won!";
+
+		if (winnerM1 == 1) {
+			// Fighters unlock only in mode 1.
+			if (PlayerPrefs.GetInt (Constants.PlayerPrefs.CurrentMode, 0) == 1) {
+				int numberUnlocked = PlayerPrefs.GetInt (Constants.PlayerPrefs.FightersUnlocked);
+				// At 12 unlocked, a win marks the championship won; this code never raises the
+				// count past 12.
+				if (numberUnlocked == 12) {
+					PlayerPrefs.SetInt (Constants.PlayerPrefs.WonChampionship, 1);
+					return;
+				} else {
+					PlayerPrefs.SetInt (Constants.PlayerPrefs.FightersUnlocked, numberUnlocked + 1);
+				}
+			}
+		
+		}
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+
+}
