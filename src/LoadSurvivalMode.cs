@@ -7,6 +7,7 @@ public class LoadSurvivalMode : MonoBehaviour
 		// Survival keeps the player under its own key, which CharacterSelector reads while
 		// isSurvivalMode is 1.
 		PlayerPrefs.SetInt("SelectedFighterSurvival",  GameObject.Find("Controller").GetComponent<GameController>().currentFighter);
+		PlayerPrefs.SetInt("SelectedFighterIA",  GameObject.Find("Controller").GetComponent<GameController>().fighterIA);
 
 		if(GameController.instance.currentFighter <= GameController.instance.fightersUnlocked)
 		{
