@@ -17,8 +17,6 @@ namespace UnityEngine
             GameObject gameObject = target as GameObject ?? ((Component)target).gameObject;
             gameObject.transform.root.gameObject.kept = true;
         }
-
-        public override string ToString() => name;
     }
 
     public class Component : Object
