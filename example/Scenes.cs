@@ -41,7 +41,7 @@ public static class Scenes
     {
         GameObject model = Make(name);
         model.tag = tag;
-        Make(name + "Mesh", model).AddComponent<SkinnedMeshRenderer>().materials = new Material[2];
+        Make(name + "Mesh", model).AddComponent<SkinnedMeshRenderer>();
         return model;
     }
 
@@ -81,7 +81,6 @@ public static class Scenes
         Make("Controller").AddComponent<GameController>();
         UIController ui = Make("UIController").AddComponent<UIController>();
         ui.PopUp = Make("PopUp", ui.gameObject, false);
-        Label("PopUpText", ui.PopUp, "Locked fighter");
         Boxers();
         View(false);
         View(true);
