@@ -129,6 +129,12 @@ namespace UnityEngine
             return found;
         }
 
+        public T GetComponentInParent<T>()
+        {
+            T found = GetComponent<T>();
+            return found != null || transform.parent == null ? found : transform.parent.gameObject.GetComponentInParent<T>();
+        }
+
         public void SetActive(bool value)
         {
             bool was = activeInHierarchy;

@@ -19,6 +19,8 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
         internal static string activeScene = "", pendingScene;
         internal static bool building;
+        // The event system's selected object: the last one clicked, as a click selects it.
+        static GameObject selected;
 
         public static List<GameObject> Objects => objects.Where(o => o.activeInHierarchy).ToList();
 
@@ -108,10 +110,12 @@ namespace UnityEngine
             Time.timeScale = 1;
             activeScene = "";
             pendingScene = null;
+            selected = null;
         }
 
         public static void Click(GameObject target)
         {
+            selected = target;
             target.GetComponent<Button>()?.onClick.Invoke();
             Toggle toggle = target.GetComponent<Toggle>();
             if (toggle != null)
@@ -122,7 +126,7 @@ namespace UnityEngine
         {
             foreach (EventTrigger trigger in target.GetComponents<EventTrigger>())
                 foreach (EventTrigger.Entry entry in trigger.triggers.Where(e => e.eventID == EventTriggerType.PointerEnter))
-                    entry.callback.Invoke(new BaseEventData { selectedObject = target });
+                    entry.callback.Invoke(new PointerEventData { selectedObject = selected, pointerEnter = target });
         }
     }
 }

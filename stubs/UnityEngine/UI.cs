@@ -68,6 +68,11 @@ namespace UnityEngine.EventSystems
         public GameObject selectedObject;
     }
 
+    public class PointerEventData : BaseEventData
+    {
+        public GameObject pointerEnter;
+    }
+
     public class EventTrigger : MonoBehaviour
     {
         public class Entry
