@@ -128,6 +128,9 @@ public static class Scenes
         ring.AddComponent<MeshRenderer>();
         ring.AddComponent<RandomRing>().mats = new[] { new Material("RingRed"), new Material("RingBlue"), new Material("RingGold") };
         ring.AddComponent<EnviromentTextureChanger>();
+        GameObject skybox = Make("Skybox");
+        skybox.AddComponent<MeshRenderer>().material = new Material("Sky");
+        skybox.AddComponent<EnviromentTextureChanger>().m_isSkybox = true;
 
         GameObject results = Make("Results", null, false);
         Label("ResultText", results).gameObject.AddComponent<ResultsUI>();

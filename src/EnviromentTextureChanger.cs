@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnviromentTextureChanger : MonoBehaviour
 {
-    private bool m_isSkybox;
+    public bool m_isSkybox;
 
     // Use this for initialization
     void Start ()
