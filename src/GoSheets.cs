@@ -45,7 +45,7 @@ public class GoSheets : MonoBehaviour
 			// If we don't, then download, and store the cache.
 			WWW sheet = new WWW (url);
 			yield return sheet;
-			cachedURL = url;
+			cachedURL = string.IsNullOrEmpty(sheet.error) ? url : null;
 			cachedSheet = sheet.text;
 		}
 		else
@@ -73,7 +73,7 @@ public class GoSheets : MonoBehaviour
 			// If theres anything in the table, check the column and row we want exists.
 			if (table.Count > 0){
 				// Security check, incase people missunderstand the google sheet table format.
-				if (table.Count >= row && table[0].Length >= column){
+				if (table.Count >= row && table[row-1].Length >= column){
 					//Return the value at ROW and COLUMN
 					method.Invoke(url, column, row, table[row-1][column-1]);
 				}else{

@@ -91,11 +91,12 @@ namespace UnityEngine
     }
 
     // Reads the whole address before the caller yields it: a file path or file:// address from
-    // disk, http(s) through HttpClient. On failure the text is empty.
+    // disk, http(s) through HttpClient. On failure the text is empty and error holds the message.
     public class WWW
     {
         static readonly HttpClient client = new HttpClient();
         public string text { get; } = string.Empty;
+        public string error { get; }
 
         public WWW(string url)
         {
@@ -105,6 +106,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
+                error = e.Message;
                 Debug.LogError("WWW " + url + ": " + e.Message);
             }
         }
