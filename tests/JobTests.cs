@@ -168,6 +168,7 @@ public class JobTests : GameTest
         Assert.Equal(new[] { "Skin3", "Cloth3" }, new[] { Renderer("EnemyMesh").materials[0].name, Renderer("EnemyMesh").materials[1].name });
         Assert.StartsWith("Ring", Renderer("Ring").material.name);
         Assert.StartsWith("RingTexture", Renderer("Ring").material.mainTexture.name);
+        Assert.StartsWith("Enviroment", Renderer("Skybox").material.mainTexture.name);
     }
 
     [Fact]
@@ -243,6 +244,9 @@ public class JobTests : GameTest
         Assert.True(Active("RateMePanel"));
         Run("hover Star5", "hover Star3");
         Assert.Equal(new[] { true, true, true, false, false }, new[] { "Star1", "Star2", "Star3", "Star4", "Star5" }.Select(star => GameObject.Find(star).GetComponent<Toggle>().isOn));
+        // A click selects Star2; the hovered star still counts, not the selected one.
+        Run("click Star2", "hover Star5");
+        Assert.True(GameObject.Find("Star4").GetComponent<Toggle>().isOn);
         Run("click RateButton");
         Assert.Contains("OpenURL https://play.example/", Log);
         Assert.False(Active("RateMePanel"));
