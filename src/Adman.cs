@@ -171,12 +171,8 @@ public class Adman : MonoBehaviour
 
     AdmanReader.networks GetCurrentBannerNetwork()
     {
-        AdmanReader.networks network = AdmanReader.networks.none;
-
         // Always uses the Android setting, whatever the platform.
-        network = AdmanReader.instance.androidBanner;
-        
-        return network;
+        return AdmanReader.instance.androidBanner;
     }
 
     public void ShowInterstitial()
