@@ -50,7 +50,7 @@ public class RateMeManager : MonoBehaviour
 
 			entry.eventID = EventTriggerType.PointerEnter;
 
-			entry.callback.AddListener((data)=> {OnChangeBaseEventData((BaseEventData)data);});
+			entry.callback.AddListener((data)=> {OnChangeBaseEventData(data);});
 
 			trigger.triggers.Add(entry);
 		}
@@ -111,18 +111,14 @@ public class RateMeManager : MonoBehaviour
 
 	public void ButtonRate()
 	{
-		string selectedStore = string.Empty;
-
-		// The store link always comes from googlePlayUrl.
-		selectedStore = googlePlayUrl;
-		
 		rateMePanel.SetActive(false);
 
 		// The store opens only at or above starsRequired. With the default of 3, two stars just
 		// close the panel.
 		if(currentRate>=starsRequired)
 		{
-			Application.OpenURL(selectedStore);
+			// The store link always comes from googlePlayUrl.
+			Application.OpenURL(googlePlayUrl);
 		}
 
 		// This is saved whether or not the store opened, so ShowRate never shows the panel again.
