@@ -108,7 +108,7 @@ public class GameServicesManager : MonoBehaviour {
 	public void SubmitScore(string id, int score)
 	{
 		// The int score is widened to the long the service expects.
-		Singleton<UM_GameServiceManager>.Instance.SubmitScore(id, (long)score);
+		Singleton<UM_GameServiceManager>.Instance.SubmitScore(id, score);
 	}
 
 	void HandleActionScoreSubmitted (UM_LeaderboardResult res)
