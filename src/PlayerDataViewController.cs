@@ -45,7 +45,7 @@ public class PlayerDataViewController : MonoBehaviour
 
     void HandleOnShowScene (UIController.Scene _sceneToShow)
     {
-        bool show = _sceneToShow == UIController.Scene.Championship ? false : true;
+        bool show = _sceneToShow != UIController.Scene.Championship;
 
         ArrowRight.SetActive(show);
         ArrowLeft.SetActive(show);
@@ -113,7 +113,7 @@ public class PlayerDataViewController : MonoBehaviour
 				BoxersInfo.instance.Boxers[_boxerIndex].skinMaterial,
 				BoxersInfo.instance.Boxers[_boxerIndex].clothMaterial
 			};
-            player3D.transform.GetChild(0).transform.GetComponent<SkinnedMeshRenderer>().materials = playerMats;
+            player3D.transform.GetChild(0).GetComponent<SkinnedMeshRenderer>().materials = playerMats;
         }
         else
         {
@@ -121,7 +121,7 @@ public class PlayerDataViewController : MonoBehaviour
 				BoxersInfo.instance.Boxers[_boxerIndex].skinMaterial,
 				BoxersInfo.instance.Boxers[_boxerIndex].clothMaterial
 			};
-            enemy3D.transform.GetChild(0).transform.GetComponent<SkinnedMeshRenderer>().materials = enemyMats;
+            enemy3D.transform.GetChild(0).GetComponent<SkinnedMeshRenderer>().materials = enemyMats;
         }
 
 		// The index passed here starts at 0.
