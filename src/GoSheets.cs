@@ -35,9 +35,6 @@ public class GoSheets : MonoBehaviour
 	/// </summary>
 	public IEnumerator GetSheet(string url, int column, int row, Action<string, int, int, string> method){
 		// The indexes we use need to be one lower, as things are 0 indexed in code.
-		
-		// This keeps track of the original URL
-		string sourceUri = url;
 
 		// Check to see if we have a cache.
 		if (cachedURL != url)
@@ -56,9 +53,8 @@ public class GoSheets : MonoBehaviour
 		
 		// Check to see if the cache actually had something
 		if (cachedSheet != string.Empty){
-			string dsheet = cachedSheet;
 			// Spilt up the sheet into an array of strings, one per line.
-			string[] rows = dsheet.Split("\n"[0]);
+			string[] rows = cachedSheet.Split("\n"[0]);
 
 			// Setup a list to store the results in
 			List<string[]> table = new List<string[]>();
