@@ -8,17 +8,17 @@ public class ResultsUI : MonoBehaviour {
 	private Text m_myText;
 	void Start () {
 		m_myText = GetComponent<Text> ();
-		int winnerM1 = PlayerPrefs.GetInt (Constants.PlayerPrefs.Winner, 0);
+		int winner = PlayerPrefs.GetInt (Constants.PlayerPrefs.Winner, 0);
 
-		m_myText.text = (winnerM1 == 0) ? "You lost!" : "You won!";
+		m_myText.text = (winner == 0) ? "You lost!" : "You won!";
 
-		if (winnerM1 == 1) {
-			// Fighters unlock only in mode 1.
-			if (PlayerPrefs.GetInt (Constants.PlayerPrefs.CurrentMode, 0) == 1) {
+		if (winner == 1) {
+			// Fighters unlock only in the championship.
+			if (PlayerPrefs.GetInt (Constants.PlayerPrefs.CurrentMode, 0) == (int)UIController.Scene.Championship) {
 				int numberUnlocked = PlayerPrefs.GetInt (Constants.PlayerPrefs.FightersUnlocked);
 				// At 12 unlocked, a win marks the championship won; this code never raises the
 				// count past 12.
-				if (numberUnlocked == 12) {
+				if (numberUnlocked == GameController.MAX_FIGHTERS) {
 					PlayerPrefs.SetInt (Constants.PlayerPrefs.WonChampionship, 1);
 					return;
 				} else {
