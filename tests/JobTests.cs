@@ -7,11 +7,11 @@ using UnityEngine.UI;
 using Xunit;
 using Keys = Constants.PlayerPrefs;
 
-// One test a job (J1–J20 of shared/GAPS.md), run from the start as a player would.
+// One test a job, run from the start as a player would.
 public class JobTests : GameTest
 {
     [Fact]
-    public void J01_LaunchReadsTheSheetSetsUpAdsAndReachesTheMenu()
+    public void LaunchReadsTheSheetSetsUpAdsAndReachesTheMenu()
     {
         Launch();
         Assert.Equal("menu", Scene);
@@ -24,7 +24,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J02_SheetCellIsReadAndTheSheetCached()
+    public void SheetCellIsReadAndTheSheetCached()
     {
         string sheet = Path.GetTempFileName();
         File.WriteAllText(sheet, "a\tb\nc\td");
@@ -44,7 +44,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J03_BannerShowsAndHidesOnTheConfiguredNetwork()
+    public void BannerShowsAndHidesOnTheConfiguredNetwork()
     {
         Launch();
         Run("AdmanButtons HideBanner");
@@ -56,7 +56,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J04_InterstitialWaitsForTheCooldownAndRestartsIt()
+    public void InterstitialWaitsForTheCooldownAndRestartsIt()
     {
         Launch();
         Advertisement.ready = true;
@@ -67,7 +67,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_FinishedRewardedVideoRaisesTheRewardLabel()
+    public void FinishedRewardedVideoRaisesTheRewardLabel()
     {
         Launch();
         Assert.False(Adman.instance.CheckRewardedAdIsReady());
@@ -80,7 +80,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J06_FirstRunSeedsProgressCleanStartWipesAndUnlocksStopAt12()
+    public void FirstRunSeedsProgressCleanStartWipesAndUnlocksStopAt12()
     {
         Launch();
         Assert.Equal(new[] { 2, 1, 2, 1 }, new[] { Pref(Keys.FightersUnlocked), Pref(Keys.CurrentFighter), Pref(Keys.IA), Pref(Keys.Enviroment) });
@@ -95,7 +95,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J07_FighterSelectionWrapsAndTheViewShowsTheFighter()
+    public void FighterSelectionWrapsAndTheViewShowsTheFighter()
     {
         Launch();
         Run("Controller previousFighter false");
@@ -113,7 +113,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J08_StageSelectionWrapsAndIsSaved()
+    public void StageSelectionWrapsAndIsSaved()
     {
         Launch();
         Run("Controller ChangeEnviroment false");
@@ -123,7 +123,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J09_ModeSetsTheBoxersHidesArrowsAndIsSaved()
+    public void ModeSetsTheBoxersHidesArrowsAndIsSaved()
     {
         Launch();
         Run("Controller nextFighter false", "UIController ShowScene 1");
@@ -135,7 +135,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_FightStartsWithTheSelectedFighters()
+    public void FightStartsWithTheSelectedFighters()
     {
         Launch();
         Fight(1);
@@ -144,7 +144,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_SurvivalStartsOnAFreshInstallAndContinues()
+    public void SurvivalStartsOnAFreshInstallAndContinues()
     {
         Launch();
         PlayerPrefs.SetInt("SelectedFighter", 5);
@@ -160,7 +160,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_FightDressesBothBoxersAndPicksTheRing()
+    public void FightDressesBothBoxersAndPicksTheRing()
     {
         Launch();
         Run("UIController ShowScene 2", "Controller nextFighter true", "LoadFight LoadFightScene", "wait 0.3");
@@ -172,7 +172,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_HudShowsTimerAndBarsPausesAndGoesBackToTheMenu()
+    public void HudShowsTimerAndBarsPausesAndGoesBackToTheMenu()
     {
         Launch();
         Fight(2);
@@ -190,7 +190,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_ControlsBecomeFighterCommands()
+    public void ControlsBecomeFighterCommands()
     {
         Launch();
         Fight(2);
@@ -203,7 +203,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_ResultsShowTheWinnerAndAChampionshipWinUnlocks()
+    public void ResultsShowTheWinnerAndAChampionshipWinUnlocks()
     {
         Launch();
         Fight(1);
@@ -218,7 +218,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_SurvivalResultsOfferToContinueAndTheRecordIsShown()
+    public void SurvivalResultsOfferToContinueAndTheRecordIsShown()
     {
         Launch();
         Advertisement.ready = true;
@@ -231,7 +231,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_RatePromptShowsOnTheSecondResultsAndOpensTheStore()
+    public void RatePromptShowsOnTheSecondResultsAndOpensTheStore()
     {
         typeof(OnEnableShowRate).GetField("count", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         Launch();
@@ -255,7 +255,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_GameServicesLogInAndSubmitScores()
+    public void GameServicesLogInAndSubmitScores()
     {
         Launch();
         Run("GameServices Logout", "GameServices SubmitScore best 10");
@@ -269,7 +269,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_SocialButtonShowsHidesAndRefreshes()
+    public void SocialButtonShowsHidesAndRefreshes()
     {
         Launch();
         Run("GPlusButton Show", "GPlusButton Show", "GPlusButton Refresh", "GPlusButton Hide");
@@ -279,7 +279,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J20_NativeAdMeshShowsOnlyWhenTheAdIsReady()
+    public void NativeAdMeshShowsOnlyWhenTheAdIsReady()
     {
         Launch();
         Fight(2);
